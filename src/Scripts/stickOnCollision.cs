@@ -1,0 +1,16 @@
+using UnityEngine;
+
+[System.Serializable]
+public class stickOnCollision : MonoBehaviour {
+
+	public  float CollisonDrag=20;
+	public float SpaceDrag=0;
+	
+	public void OnCollisionStay (Collision other) {
+	other.rigidbody.drag =CollisonDrag;
+	}
+	
+	public void OnCollisionExit (Collision other) {
+	other.rigidbody.drag =SpaceDrag;}
+	
+}
