@@ -60,7 +60,7 @@ public void Update ()
 			for(var p=0;p<Cloths.Length;p++)
 			{	
 			if (distance<ForceRange)continue;   
-			Cloths[p].externalAcceleration=new Vector3(0,0,0);
+			Cloths[d].externalAcceleration=new Vector3(0,0,0);
 			}
 			}
 			 }
@@ -223,7 +223,7 @@ public void OnCollisionEnter (Collision collision){
 			for(var i2=0;i2<Cloths.Length;i2++)
 			{	
 			if (distance<ForceRange)continue;   
-			Cloths[i2].externalAcceleration=new Vector3(0,0,0);
+			Cloths[c].externalAcceleration=new Vector3(0,0,0);
 			}
 			}
 			 }
@@ -291,7 +291,7 @@ public void OnCollisionExit (Collision collision){
 			for(var j=0;j<Cloths.Length;j++)
 			{	
 			if (distance<ForceRange)continue;   
-			Cloths[j].externalAcceleration=new Vector3(0,0,0);
+			Cloths[f].externalAcceleration=new Vector3(0,0,0);
 			}
 			}
 			 }
