@@ -133,7 +133,7 @@ public class GravityMachineTests
 	{
 		machine.Active = false;
 		machine.OnTrigger = true;
-		machine.OnTriggerStay(near.GetComponent<Collider>());
+		machine.OnTriggerStay(null);
 		AssertPulled();
 		machine.OnTriggerExit(null);
 		AssertReset();

@@ -30,7 +30,6 @@ public class ScriptsTests
 		Input.MouseButtons[1] = true;
 		propeller.Update();
 		AssertTurned(Quaternion.Euler(120, 0, 0), propeller.Propeler.rotation);
-		Input.MouseButtons[1] = false;
 	}
 
 	[Fact]
