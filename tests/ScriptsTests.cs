@@ -56,5 +56,7 @@ public class ScriptsTests
 		Assert.Equal(20, touch.rigidbody.drag);
 		surface.OnCollisionExit(touch);
 		Assert.Equal(0, touch.rigidbody.drag);
+		surface.OnCollisionStay(new Collision());
+		surface.OnCollisionExit(new Collision());
 	}
 }

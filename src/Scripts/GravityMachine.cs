@@ -72,7 +72,7 @@ public void Update ()
 			float distance = Vector3.Distance(ParticleSystems[q].transform.position,transform.position);
 			 if (distance<=ForceRange)
 			 {
-			Vector3 attractionDirection =	transform.position-ParticleSystems[q].transform.localPosition;
+			Vector3 attractionDirection =	transform.position-ParticleSystems[q].transform.position;
 			attractionDirection .Normalize ();
 			ParticleSystems[q].localVelocity=attractionDirection*ForceSpeed;
 			}
@@ -177,7 +177,7 @@ public void Update ()
 			for (var l = 0; l < ParticleSystems.Length; l++) {
 			float distance = Vector3.Distance(ParticleSystems[l].transform.position,transform.position);
 			if (distance<=ForceRange){
-			Vector3 attractionDirection =	transform.position-ParticleSystems[l].transform.localPosition;
+			Vector3 attractionDirection =	transform.position-ParticleSystems[l].transform.position;
 			attractionDirection .Normalize ();
 			ParticleSystems[l].localVelocity=attractionDirection*ForceSpeed;
 			}
@@ -235,7 +235,7 @@ public void OnCollisionEnter (Collision collision){
 			float distance = Vector3.Distance(ParticleSystems[d].transform.position,transform.position);
 			 if (distance<=ForceRange)
 			 {
-			Vector3 attractionDirection =	transform.position-ParticleSystems[d].transform.localPosition;
+			Vector3 attractionDirection =	transform.position-ParticleSystems[d].transform.position;
 			attractionDirection .Normalize ();
 			ParticleSystems[d].localVelocity=attractionDirection*ForceSpeed;
 			}
@@ -303,7 +303,7 @@ public void OnCollisionExit (Collision collision){
 			float distance = Vector3.Distance(ParticleSystems[g].transform.position,transform.position);
 			 if (distance<=ForceRange)
 			 {
-			Vector3 attractionDirection =	transform.position-ParticleSystems[g].transform.localPosition;
+			Vector3 attractionDirection =	transform.position-ParticleSystems[g].transform.position;
 			attractionDirection .Normalize ();
 			ParticleSystems[g].localVelocity=attractionDirection*ForceSpeed;
 			}

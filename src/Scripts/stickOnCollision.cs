@@ -7,10 +7,10 @@ public class stickOnCollision : MonoBehaviour {
 	public float SpaceDrag=0;
 	
 	public void OnCollisionStay (Collision other) {
-	other.rigidbody.drag =CollisonDrag;
+	if(other.rigidbody!=null)other.rigidbody.drag =CollisonDrag;
 	}
 	
 	public void OnCollisionExit (Collision other) {
-	other.rigidbody.drag =SpaceDrag;}
+	if(other.rigidbody!=null)other.rigidbody.drag =SpaceDrag;}
 	
 }

@@ -44,8 +44,6 @@ namespace UnityEngine
 	{
 		public Vector3 position;
 		public Quaternion rotation = Quaternion.Euler(0, 0, 0);
-		// The stand-in has no parents: an object's local position is its position.
-		public Vector3 localPosition => position;
 
 		// Turns in the object's own space, by degrees.
 		public void Rotate(float x, float y, float z) { rotation = rotation * Quaternion.Euler(x, y, z); }
