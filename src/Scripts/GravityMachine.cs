@@ -113,13 +113,13 @@ public void Update ()
 		if(Input.GetAxis("Mouse ScrollWheel") <0) //because out speed up we only need to increase forcespeed
 		{
 			ForceSpeed=ForceSpeed+2;
-			Glass.GetComponent<Renderer>().material.color = Glass.GetComponent<Renderer>().material.color+(Color)new Color32(2,2,2,0);
+			Glass.GetComponent<Renderer>().material.color = Glass.GetComponent<Renderer>().material.color+new Color32(2,2,2,0);
 		}
 		 // else Gravity In) speed down
 		if(Input.GetAxis("Mouse ScrollWheel") >0) //because in we should speed down of precedent force (minus) and same times -1 for all so we find forcespeed
 		{
 			ForceSpeed=ForceSpeed-2;
-			Glass.GetComponent<Renderer>().material.color = Glass.GetComponent<Renderer>().material.color-(Color)new Color32(2,2,2,0);
+			Glass.GetComponent<Renderer>().material.color = Glass.GetComponent<Renderer>().material.color-new Color32(2,2,2,0);
 			}
 		
 			//for all the other objects	 
