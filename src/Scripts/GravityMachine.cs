@@ -183,7 +183,7 @@ public void Update ()
 			}
 			else if (distance>=ForceRange)
 			{
-			ParticleSystems[l].localVelocity=new Vector3(0,0,0);;
+			ParticleSystems[l].localVelocity=new Vector3(0,0,0);
 			}
 			
 			 }
@@ -332,9 +332,8 @@ public void OnTriggerExit (Collider other)
  
  
  public void OnDrawGizmosSelected() {
-		float Range= ForceRange;
 		Gizmos.color= Color.red;
-		Gizmos.DrawWireSphere(transform.position,Range );
+		Gizmos.DrawWireSphere(transform.position,ForceRange );
 }
 
 
